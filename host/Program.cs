@@ -74,8 +74,9 @@ public static class Program
                 foreach (TMP_Text text in Scripts<TMP_Text>().Where(t => t is TextMeshPro || t is TextMeshProUGUI)) writer.WriteLine(text.name + ": " + text.text);
                 break;
             case "where":
-                Transform t = World.Live().First(g => g.name == words[1]).transform;
-                writer.WriteLine(words[1] + " position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale);
+                string name = line.Substring(line.IndexOf("where") + 6).Trim();
+                Transform t = World.Live().First(g => g.name == name).transform;
+                writer.WriteLine(name + " position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale);
                 break;
             default:
                 writer.WriteLine("unknown command: " + line);

@@ -192,6 +192,11 @@ namespace UnityEngine
             return JsonConvert.SerializeObject(obj, settings);
         }
 
+        public static T FromJson<T>(string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json, settings);
+        }
+
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);

@@ -93,6 +93,16 @@ public class SettingsScript : MonoBehaviour
             Instance.Vars.Clear();
             Instance.currentVariables.Clear();
         }
+
+        PresetClass preset = JsonUtility.FromJson<PresetClass>(json);
+        foreach (FloatElement entry in preset.floats)
+        {
+            Instance.Vars[entry.label] = entry.value;
+        }
+        foreach (BoolElement entry in preset.bools)
+        {
+            Instance.Vars[entry.label] = entry.value;
+        }
     }
 
     public void loadPresetJSON(int index, bool clear)

@@ -45,6 +45,7 @@ public class dataManager : MonoBehaviour
  
     private void WriteToFile(TextAsset textAssetFile, string json)
     {
+        System.IO.File.WriteAllText(GetFilePath(file), json);
     }
  
     private string ReadFromFile(TextAsset textAssetFile)
