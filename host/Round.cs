@@ -140,5 +140,67 @@ public static partial class Scenes
 
     static void Hazards(GameObject scoreOrb)
     {
+        // hole walls
+        SpawnerScript walls = Add<SpawnerScript>("WallSpawner");
+        walls.obstacleContainer = new GameObject("Obstacles");
+        holeObstacleScript wall = Add<holeObstacleScript>("HoleObstacle");
+        wall.obstacleMaterialPush = Material("WallPush");
+        wall.obstacleMaterialKill = Material("WallKill");
+        wall.obstacleMaterialNoColl = Material("WallNoCollision");
+        World.Prefab(wall.gameObject);
+        walls.obstacle = wall.gameObject;
+
+        // crushers
+        crusherScript crusher = Add<crusherScript>("Crusher");
+        crusher.topCube = Cube("TopCube", crusher.gameObject);
+        crusher.bottomCube = Cube("BottomCube", crusher.gameObject);
+        crusher.topCube.tag = "Crushable";
+        crusher.bottomCube.tag = "Crushable";
+        crusher.topLasers = new GameObject("TopLasers");
+        crusher.topLasers.transform.parent = crusher.transform;
+        crusher.bottomLasers = new GameObject("BottomLasers");
+        crusher.bottomLasers.transform.parent = crusher.transform;
+        World.Prefab(crusher.gameObject);
+        Add<crusherSpawnerController>("CrusherSpawner").crusher = crusher.gameObject;
+
+        // grow bombs, each carrying its drop indicator
+        growBombScript boulder = Add<growBombScript>("Boulder");
+        boulder.gameObject.AddComponent<MeshRenderer>();
+        boulder.smallSphere = Cube("SmallSphere", boulder.gameObject, false);
+        boulder.smallSphere.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        DropIndicatorScript indicator = Add<DropIndicatorScript>("DropIndicator", boulder.gameObject);
+        indicator.cylinderX = Cube("CylinderX", indicator.gameObject, false);
+        indicator.cylinderZ = Cube("CylinderZ", indicator.gameObject, false);
+        indicator.cylinderZ.transform.rotation = Quaternion.Euler(0, 90, 0);
+        indicator.boulder = boulder.gameObject;
+        World.Prefab(boulder.gameObject);
+        BoulderSpawnerScript boulders = Add<BoulderSpawnerScript>("BoulderSpawner");
+        boulders.boulder = boulder.gameObject;
+        boulders.dropIndicator = indicator.gameObject;
+
+        // spike bombs: spikes under the ground, and two lasers
+        SpikeBombScript spikeBomb = Add<SpikeBombScript>("SpikeBomb");
+        spikeBomb.gameObject.AddComponent<MeshRenderer>();
+        spikeBomb.spikes1 = Sensor("Spikes1", spikeBomb.gameObject, new Vector3(0, -1, 0), new Vector3(3, 1.6f, 0.5f));
+        spikeBomb.spikes2 = Sensor("Spikes2", spikeBomb.gameObject, new Vector3(0, -1, 0), new Vector3(0.5f, 1.6f, 3));
+        spikeBomb.spikes1.AddComponent<SpikeBombCollider>();
+        spikeBomb.spikes2.AddComponent<SpikeBombCollider>();
+        spikeBomb.laserRed = Add<LineRenderer>("LaserRed", spikeBomb.gameObject).gameObject;
+        spikeBomb.laserWhite = Add<LineRenderer>("LaserWhite", spikeBomb.gameObject).gameObject;
+        World.Prefab(spikeBomb.gameObject);
+        SpikeBombController spikeBombs = Add<SpikeBombController>("SpikeBombSpawner");
+        spikeBombs.spikeBomb = spikeBomb.gameObject;
+        spikeBombs.scoreOrb = scoreOrb;
+
+        // the moving and rising obstacles and the laser
+        ObstacleController moving = Cube("MovingObstacle").AddComponent<ObstacleController>();
+        moving.mode = 1;
+        moving.moveSpeed = 2f;
+        RisingObstacleScript rising = Cube("RisingObstacle").AddComponent<RisingObstacleScript>();
+        rising.mode = 2;
+        rising.moveSpeed = 2f;
+        LaserScript laser = Add<LaserScript>("Laser");
+        laser.gameObject.AddComponent<LineRenderer>();
+        laser.transform.position = new Vector3(5, 1.2f, -9);
     }
 }
