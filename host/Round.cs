@@ -50,10 +50,10 @@ public static partial class Scenes
         player.gameObject.AddComponent<CharacterController>();
         player.transform.position = new Vector3(0, 3, 0);
         player.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-        player.sensorPosX = Sensor("sensor posX", player.gameObject, new Vector3(0.55f, 0, 0), new Vector3(0.3f, 1.5f, 0.8f));
-        player.sensorNegX = Sensor("sensor negX", player.gameObject, new Vector3(-0.55f, 0, 0), new Vector3(0.3f, 1.5f, 0.8f));
-        player.sensorPosZ = Sensor("sensor posZ", player.gameObject, new Vector3(0, 0, 0.55f), new Vector3(0.8f, 1.5f, 0.3f));
-        player.sensorNegZ = Sensor("sensor negZ", player.gameObject, new Vector3(0, 0, -0.55f), new Vector3(0.8f, 1.5f, 0.3f));
+        player.sensorPosX = Sensor("sensor posX", player.gameObject, new Vector3(0.55f, 0, 0), new Vector3(0.3f, 1, 0.8f));
+        player.sensorNegX = Sensor("sensor negX", player.gameObject, new Vector3(-0.55f, 0, 0), new Vector3(0.3f, 1, 0.8f));
+        player.sensorPosZ = Sensor("sensor posZ", player.gameObject, new Vector3(0, 0, 0.55f), new Vector3(0.8f, 1, 0.3f));
+        player.sensorNegZ = Sensor("sensor negZ", player.gameObject, new Vector3(0, 0, -0.55f), new Vector3(0.8f, 1, 0.3f));
         Sensor("sensor bottom", player.gameObject, new Vector3(0, -1, 0), new Vector3(0.8f, 0.2f, 0.8f));
         player.hoverCube = Cube("HoverCube", null, false);
         player.hoverCube.GetComponent<MeshRenderer>().enabled = false;
