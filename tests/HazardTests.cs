@@ -56,7 +56,6 @@ public class HazardTests
         crusherScript crusher = Live<crusherScript>()[0];
         Assert.Equal(2, crusher.topLasers.transform.childCount);
         Assert.Equal(2, crusher.bottomLasers.transform.childCount);
-        Vector3 line = crusher.transform.position;
         float away = crusher.currPos > 0 ? crusher.currPos - 5 : crusher.currPos + 5;
         Session.Put(crusher.axis == 1 ? away : 0, 1.3f, crusher.axis == 1 ? 0 : away);
         game.Do("run 90");
