@@ -76,7 +76,7 @@ public class HazardTests
     [Fact]
     public void GrowBombLandsGrowsKillsOnTouchAndRisesAway()
     {
-        Session game = Round("enableGrowBomb true; growBombTimer 1; growBombNumPerCluster 0; growBombDelay1 4");
+        Session game = Round("enableGrowBomb true; growBombTimer 1; growBombNumPerCluster 0");
         Session.Put(11.5f, 3, 0);
         game.Do("run 240");
         growBombScript boulder = Live<growBombScript>()[0];
