@@ -84,7 +84,7 @@ public static class Program
         }
     }
 
-    static System.Collections.Generic.IEnumerable<T> Scripts<T>()
+    public static System.Collections.Generic.IEnumerable<T> Scripts<T>()
     {
         return World.Live().Select(g => g.GetComponent<T>()).Where(c => c != null);
     }

@@ -12,17 +12,12 @@ public class HazardTests
         return game;
     }
 
-    static T[] Live<T>() where T : Component
-    {
-        return World.Live().Select(g => g.GetComponent<T>()).Where(c => c != null).ToArray();
-    }
-
     [Fact]
     public void HoleWallCarriesThePlayerOnItThenGoesOrKillsInKillMode()
     {
         Session game = Round("enableBasicWalls true; basicWallsTimer 1; basicWallsWeightSpeed -1");
         game.Do("run 160");
-        GameObject wall = Live<holeObstacleScript>()[0].gameObject;
+        GameObject wall = Program.Scripts<holeObstacleScript>().First().gameObject;
         Assert.Equal("Crushable", wall.tag);
         Transform cube = wall.GetComponent<holeObstacleScript>().obstacle.transform;
         Session.Put(cube.position.x, 2.3f, cube.position.z);
@@ -36,14 +31,15 @@ public class HazardTests
         Assert.Equal(moved.z, (Session.Player.position - playerAt).z, 1);
 
         // on the outer wall, out of its way
-        Session.Put(11.5f, 3, 11.5f);
+        Session.Put(11.5f, 3, 0);
         game.Do("run 420");
+        Assert.Equal(2.3f, Session.Player.position.y, 1);
         Assert.True(wall == null);
         Assert.Equal(1f, Time.timeScale);
 
         game = Round("enableBasicWalls true; basicWallsTimer 1; basicWallsMode 1; collisionsToggle false");
         game.Do("run 200");
-        Assert.Null(Live<holeObstacleScript>()[0].obstacle.GetComponent<BoxCollider>());
+        Assert.Null(Program.Scripts<holeObstacleScript>().First().obstacle.GetComponent<BoxCollider>());
         game.Do("run 200");
         Assert.Equal(0f, Time.timeScale);
     }
@@ -53,7 +49,7 @@ public class HazardTests
     {
         Session game = Round("enableCrusher true; crusherTimer 3; crusherDelay1 1; crusherDelay2 1; crusherDelay3 1");
         game.Do("run 185");
-        crusherScript crusher = Live<crusherScript>()[0];
+        crusherScript crusher = Program.Scripts<crusherScript>().First();
         Assert.Equal(2, crusher.topLasers.transform.childCount);
         Assert.Equal(2, crusher.bottomLasers.transform.childCount);
         float away = crusher.currPos > 0 ? crusher.currPos - 5 : crusher.currPos + 5;
@@ -64,7 +60,7 @@ public class HazardTests
         Assert.True(crusher == null);
         Assert.Equal(1f, Time.timeScale);
 
-        crusher = Live<crusherScript>()[0];
+        crusher = Program.Scripts<crusherScript>().First();
         Session.Put(crusher.axis == 1 ? crusher.currPos : 0, 1.3f, crusher.axis == 1 ? 0 : crusher.currPos);
         game.Do("run 50");
         Assert.Equal(1f, Time.timeScale);
@@ -79,7 +75,7 @@ public class HazardTests
         Session game = Round("enableGrowBomb true; growBombTimer 1; growBombNumPerCluster 0");
         Session.Put(11.5f, 3, 0);
         game.Do("run 240");
-        growBombScript boulder = Live<growBombScript>()[0];
+        growBombScript boulder = Program.Scripts<growBombScript>().First();
         Assert.Null(boulder.GetComponent<Rigidbody>());
         Assert.Equal(1f, boulder.transform.position.y, 1);
         DropIndicatorScript indicator = boulder.transform.GetChild(1).GetComponent<DropIndicatorScript>();
@@ -89,7 +85,7 @@ public class HazardTests
         Assert.Equal(2, boulder.mode);
         Assert.True(boulder.transform.position.y > 2f);
 
-        growBombScript growing = Live<growBombScript>().First(b => b.mode == 1 && b.meshCol != null);
+        growBombScript growing = Program.Scripts<growBombScript>().First(b => b.mode == 1 && b.meshCol != null);
         Session.Put(growing.transform.position.x, 1.3f, growing.transform.position.z);
         game.Do("run 2");
         Assert.Equal(0f, Time.timeScale);
@@ -99,8 +95,10 @@ public class HazardTests
     public void SpikeBombCountsDownJumpsAndSpikesThePlayerOnIt()
     {
         Session game = Round("scoreMode 2; enableSpikeBomb true; spikeBombTimer 2.5; pickupsSpikeBomb true");
+        // on the outer wall, out of reach of the bombs and their orbs
+        Session.Put(11.5f, 3, 0);
         game.Do("run 155");
-        SpikeBombScript first = Live<SpikeBombScript>()[0];
+        SpikeBombScript first = Program.Scripts<SpikeBombScript>().First();
         LineRenderer laser = first.laserRed.GetComponent<LineRenderer>();
         float height = laser.GetPosition(0).y;
         game.Do("run 30");
@@ -112,7 +110,7 @@ public class HazardTests
         Assert.True(orb == null);
 
         game.Do("run 40");
-        SpikeBombScript second = Live<SpikeBombScript>().Last();
+        SpikeBombScript second = Program.Scripts<SpikeBombScript>().Last();
         Session.Put(second.orb.transform.position.x, 1.3f, second.orb.transform.position.z);
         game.Do("run 2");
         Assert.Equal(1f, Session.Player.GetComponent<PlayerController>().scoreController.GetComponent<ScoreController>().rawScore);
