@@ -121,14 +121,17 @@ public class RoundTests
     [Fact]
     public void EachOrbPickedUpScoresOneAndAnotherAppears()
     {
-        Session game = Session.Round("scoreMode 1; numOrbs 3");
+        Session game = Session.Round("scoreMode 1; numOrbs 1");
+        // on the outer wall, where no orb stands, until it picks one up
+        Session.Put(11.5f, 3, 0);
         game.Do("run 30");
         Transform orbs = Find("OrbHolder");
-        Assert.Equal(3, orbs.childCount);
-        Vector3 orb = orbs.GetChild(0).position;
-        Session.Put(orb.x, 1.3f, orb.z);
+        Assert.Equal(1, orbs.childCount);
+        Transform orb = orbs.GetChild(0);
+        Session.Put(orb.position.x, 1.3f, orb.position.z);
         game.Do("run 2");
-        Assert.Equal(3, orbs.childCount);
+        Assert.True(orb == null);
+        Assert.Equal(1, orbs.childCount);
         Assert.Contains("ScoreGUI: 1\n", game.Do("show"));
     }
 
