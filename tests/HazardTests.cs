@@ -15,20 +15,30 @@ public class HazardTests
     [Fact]
     public void HoleWallCarriesThePlayerOnItThenGoesOrKillsInKillMode()
     {
-        Session game = Round("enableBasicWalls true; basicWallsTimer 1; basicWallsWeightSpeed -1");
+        Session game = Round("enableBasicWalls true; basicWallsTimer 1");
         game.Do("run 160");
         GameObject wall = Program.Scripts<holeObstacleScript>().First().gameObject;
         Assert.Equal("Crushable", wall.tag);
-        Transform cube = wall.GetComponent<holeObstacleScript>().obstacle.transform;
-        Session.Put(cube.position.x, 2.3f, cube.position.z);
+        // jumps as it comes, lands on its top and rides it
+        Vector3 ahead = wall.transform.position + wall.transform.forward * 2;
+        Session.Put(ahead.x, 1.3f, ahead.z);
         game.Do("run 1");
+        while (new Vector3(Session.Player.position.x - wall.transform.position.x, 0, Session.Player.position.z - wall.transform.position.z).magnitude > 0.7f) game.Do("run 1");
+        game.Do("hold Space", "run 1", "hold", "run 30");
         Vector3 wallAt = wall.transform.position, playerAt = Session.Player.position;
-        game.Do("run 20");
+        game.Do("run 90");
         Vector3 moved = wall.transform.position - wallAt;
-        Assert.Equal(1f, new Vector3(moved.x, 0, moved.z).magnitude, 1);
-        Assert.True(moved.y < -0.2f);
+        Assert.Equal(4.5f, new Vector3(moved.x, 0, moved.z).magnitude, 1);
         Assert.Equal(moved.x, (Session.Player.position - playerAt).x, 1);
         Assert.Equal(moved.z, (Session.Player.position - playerAt).z, 1);
+        Assert.Equal(2.2f, Session.Player.position.y, 1);
+        Assert.Equal(1f, Time.timeScale);
+
+        // weighed down by the player on it
+        wall.GetComponent<holeObstacleScript>().weightScale = -1;
+        wallAt = wall.transform.position;
+        game.Do("run 20");
+        Assert.True(wall.transform.position.y - wallAt.y < -0.2f);
 
         // on the outer wall, out of its way
         Session.Put(11.5f, 3, 0);

@@ -90,16 +90,42 @@ namespace UnityEngine
             }
         }
 
-        // moves, then is pushed out of each solid box along the axis of least overlap
+        // is pushed out of each solid box that has moved into it, then moves along y, x and z in turn, each stopped at the first face in its way
         public void Move(Vector3 motion)
         {
             if (!enabled) return;
-            transform.position = transform.position + motion;
-            isGrounded = false;
-            foreach (Collider solid in Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != gameObject))
+            List<Bounds> solids = Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != gameObject).Select(c => c.bounds).ToList();
+            foreach (Bounds solid in solids) Physics.PushOut(this, solid);
+            float down = Clamp(solids, 1, motion.y);
+            transform.position = transform.position + new Vector3(0, down, 0);
+            isGrounded = motion.y < 0 && down > motion.y;
+            transform.position = transform.position + new Vector3(Clamp(solids, 0, motion.x), 0, 0);
+            transform.position = transform.position + new Vector3(0, 0, Clamp(solids, 2, motion.z));
+        }
+
+        // the part of a step along one axis (0 x, 1 y, 2 z) before the nearest box across its way
+        float Clamp(List<Bounds> solids, int axis, float step)
+        {
+            const float touch = 1e-4f;
+            float[] lo = Axes(bounds.min), hi = Axes(bounds.max);
+            foreach (Bounds solid in solids)
             {
-                if (Physics.PushOut(this, solid.bounds) > 0) isGrounded = true;
+                float[] solidLo = Axes(solid.min), solidHi = Axes(solid.max);
+                bool across = true;
+                for (int k = 0; k < 3; k++)
+                {
+                    if (k != axis && (lo[k] >= solidHi[k] - touch || hi[k] <= solidLo[k] + touch)) across = false;
+                }
+                if (!across) continue;
+                if (step < 0 && solidHi[axis] <= lo[axis] + touch) step = Math.Max(step, solidHi[axis] - lo[axis]);
+                if (step > 0 && solidLo[axis] >= hi[axis] - touch) step = Math.Min(step, solidLo[axis] - hi[axis]);
             }
+            return step;
+        }
+
+        static float[] Axes(Vector3 v)
+        {
+            return new[] { v.x, v.y, v.z };
         }
     }
 
