@@ -107,10 +107,10 @@ namespace UnityEngine
         float Clamp(List<Bounds> solids, int axis, float step)
         {
             const float touch = 1e-4f;
-            float[] lo = Axes(bounds.min), hi = Axes(bounds.max);
+            float[] lo = Physics.Axes(bounds.min), hi = Physics.Axes(bounds.max);
             foreach (Bounds solid in solids)
             {
-                float[] solidLo = Axes(solid.min), solidHi = Axes(solid.max);
+                float[] solidLo = Physics.Axes(solid.min), solidHi = Physics.Axes(solid.max);
                 bool across = true;
                 for (int k = 0; k < 3; k++)
                 {
@@ -121,11 +121,6 @@ namespace UnityEngine
                 if (step > 0 && solidLo[axis] >= hi[axis] - touch) step = Math.Min(step, solidLo[axis] - hi[axis]);
             }
             return step;
-        }
-
-        static float[] Axes(Vector3 v)
-        {
-            return new[] { v.x, v.y, v.z };
         }
     }
 
@@ -227,6 +222,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in pair.b.gameObject.components.OfType<MonoBehaviour>().ToList()) World.Call(mb, message, pair.a);
         }
 
+        internal static float[] Axes(Vector3 v)
+        {
+            return new[] { v.x, v.y, v.z };
+        }
+
         // the nearest box along the ray
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
@@ -237,7 +237,7 @@ namespace UnityEngine
             {
                 Bounds b = c.bounds;
                 float enter = 0, exit = float.MaxValue;
-                float[] o = { origin.x, origin.y, origin.z }, v = { d.x, d.y, d.z }, lo = { b.min.x, b.min.y, b.min.z }, hi = { b.max.x, b.max.y, b.max.z };
+                float[] o = Axes(origin), v = Axes(d), lo = Axes(b.min), hi = Axes(b.max);
                 bool miss = false;
                 for (int k = 0; k < 3 && !miss; k++)
                 {
