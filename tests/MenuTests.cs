@@ -1,3 +1,5 @@
+using System.Globalization;
+using UnityEngine;
 using Xunit;
 
 public class MenuTests
@@ -83,6 +85,32 @@ public class MenuTests
         game.Do("click Settings clearVariables");
         Assert.Empty(Session.Vars);
         Assert.Empty(settings.currentVariables);
+    }
+
+    [Fact]
+    public void PresetFilesWithBlankLinesLoadWholeAndReadDotDecimalsInAnyCulture()
+    {
+        Session game = new Session("menu");
+        game.Do("run 1");
+        TextAsset file = new TextAsset("{\nname,blank\n}\n{\ntileSize,2.5\n\nextraScale,0.5\n}\n{\nenableCrusher,true\n}\n");
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            SettingsScript.Instance.loadPresetFile(file, false);
+            Assert.Equal(2.5f, Session.Vars["tileSize"]);
+            Assert.Equal(0.5f, Session.Vars["extraScale"]);
+            Assert.Equal(true, Session.Vars["enableCrusher"]);
+
+            game.Do("click Settings loadPresetName default");
+            GameObject.Find("MainMenu").GetComponent<MainMenuScript>().loadPresetFile(file, false);
+            Assert.Equal(2.5f, Session.Vars["tileSize"]);
+            Assert.Equal(0.5f, Session.Vars["extraScale"]);
+            Assert.Equal(true, Session.Vars["enableCrusher"]);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        }
     }
 
     [Fact]

@@ -53,6 +53,21 @@ public class WorldTests
     }
 
     [Fact]
+    public void InfoBoardTurnsWithTheCameraTheShortWayPastNorth()
+    {
+        Session game = new Session("levelSelect");
+        game.Do("run 30", "mouse -2 0");
+        Transform board = GameObject.Find("InfoBoard").transform;
+        for (int i = 0; i < 8; i++)
+        {
+            game.Do("run 1");
+            Assert.True(board.eulerAngles.y == 0f || board.eulerAngles.y > 275f, "board at " + board.eulerAngles.y);
+        }
+        game.Do("mouse 0 0", "run 60");
+        Assert.Equal(Camera.main.transform.eulerAngles.y, board.eulerAngles.y, 0);
+    }
+
+    [Fact]
     public void SpaceOnALevelLoadsItsPresetAndStartsTheRound()
     {
         Session game = new Session("levelSelect");
@@ -82,7 +97,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void SaveWritesTheWorldAsJsonToTheDataFolder()
+    public void SaveWritesTheWorldAsJsonToTheDataFolderAndALaterStartReadsItBack()
     {
         new Session("levelSelect").Do("run 1");
         string path = Path.Combine(Application.persistentDataPath, "player.txt");
@@ -93,6 +108,19 @@ public class WorldTests
         Assert.Equal("Arena", saved.worldName);
         Assert.Equal(new[] { 0, 5, 3, 2 }, saved.points[3].paths);
         Assert.Equal("Wall Run", saved.levels[2].displayName);
+
+        // a later start reads back what was saved
+        dataManager.Instance.worldObject.levels[0].displayName = "Orb Rush";
+        dataManager.Instance.Save();
+        try
+        {
+            new Session("levelSelect").Do("run 1");
+            Assert.Equal("Orb Rush", dataManager.Instance.worldObject.levels[0].displayName);
+        }
+        finally
+        {
+            File.Delete(path);
+        }
     }
 
     [Fact]

@@ -206,6 +206,15 @@ namespace UnityEngine
         {
             return value < min ? min : value > max ? max : value;
         }
+
+        // the shortest turn from current to target, in degrees, from -180 to 180
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (target - current) % 360f;
+            if (delta > 180f) delta -= 360f;
+            if (delta < -180f) delta += 360f;
+            return delta;
+        }
     }
 
     public static class Random

@@ -112,7 +112,7 @@ public class MainMenuScript : MonoBehaviour {
 
 	public void loadPresetFile(TextAsset file, bool clear) {
 		Debug.Log("loading preset");
-		string[] lines = file.text.Split("\n"[0]);
+		string[] lines = file.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		int stage = 0;
 
 		if (clear) {
@@ -149,7 +149,7 @@ public class MainMenuScript : MonoBehaviour {
 							case 0:
 								continue;
 							case 1:
-								SettingsScript.Instance.Vars[args[0]] = float.Parse(args[1]);
+								SettingsScript.Instance.Vars[args[0]] = float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture);
 								continue;
 							case 2:
 								SettingsScript.Instance.Vars[args[0]] = System.Convert.ToBoolean(args[1]);
@@ -163,7 +163,7 @@ public class MainMenuScript : MonoBehaviour {
 								SettingsScript.Instance.Vars.Add(args[0],int.Parse(args[1]));
 								break;
 							case 1: //float
-								SettingsScript.Instance.Vars.Add(args[0],float.Parse(args[1]));
+								SettingsScript.Instance.Vars.Add(args[0],float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture));
 								
 								break;
 							case 2: //bool

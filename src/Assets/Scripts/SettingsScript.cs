@@ -159,7 +159,7 @@ public class SettingsScript : MonoBehaviour
     public void loadPresetFile(TextAsset file, bool clear)
     {
 
-        string[] lines = file.text.Split("\n"[0]);
+        string[] lines = file.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         int mode = 0;
         if (clear)
         {
@@ -199,7 +199,7 @@ public class SettingsScript : MonoBehaviour
                 }
                 else if (mode == 1)
                 {
-                    Instance.Vars[nums[0]] = float.Parse(nums[1]);
+                    Instance.Vars[nums[0]] = float.Parse(nums[1], System.Globalization.CultureInfo.InvariantCulture);
                     continue;
                 }
                 else if (mode == 2)
@@ -216,7 +216,7 @@ public class SettingsScript : MonoBehaviour
             }
             else if (mode == 1)
             {
-                Instance.Vars.Add(nums[0], float.Parse(nums[1]));
+                Instance.Vars.Add(nums[0], float.Parse(nums[1], System.Globalization.CultureInfo.InvariantCulture));
             }
             else if (mode == 2)
             {

@@ -36,7 +36,7 @@ public class dataManager : MonoBehaviour
     {
         worldObject = new WorldClass();
         // read it back
-        JsonUtility.FromJsonOverwrite(this.ReadFromFile(levelsJSON), this.worldObject);
+        JsonUtility.FromJsonOverwrite(System.IO.File.Exists(GetFilePath(file)) ? System.IO.File.ReadAllText(GetFilePath(file)) : this.ReadFromFile(levelsJSON), this.worldObject);
  
        // preset loading
        presetObject = new PresetGroupClass();

@@ -27,8 +27,8 @@ public class levelSelectInfoScreen : MonoBehaviour
     void Update()
     {
         Vector3 angles = transform.eulerAngles;
-        angles.y += (Camera.main.transform.eulerAngles.y - angles.y) * 0.2f * Time.deltaTime * 60;
-        angles.z += (Camera.main.transform.eulerAngles.z - angles.z) * 0.2f * Time.deltaTime * 60;
+        angles.y += Mathf.DeltaAngle(angles.y, Camera.main.transform.eulerAngles.y) * 0.2f * Time.deltaTime * 60;
+        angles.z += Mathf.DeltaAngle(angles.z, Camera.main.transform.eulerAngles.z) * 0.2f * Time.deltaTime * 60;
         transform.eulerAngles = angles;
     }
 }
