@@ -37,12 +37,12 @@ public class WallController : MonoBehaviour
         wallLeft.transform.localScale = new Vector3(wallWidth, wallHeight, actualSize);
         wallRight.transform.localScale = new Vector3(wallWidth, wallHeight, actualSize);
  
-        float fivediffboxes = wallTop.transform.localScale.z / 2;
+        float halfWallWidth = wallTop.transform.localScale.z / 2;
  
-        wallTop.transform.position = new Vector3(0, yHeight, actualSize/2 + fivediffboxes);
-        wallBottom.transform.position = new Vector3(0, yHeight, -actualSize / 2 - fivediffboxes);
-        wallLeft.transform.position = new Vector3(-actualSize/2 - fivediffboxes, yHeight,0);
-        wallRight.transform.position = new Vector3(actualSize / 2 + fivediffboxes, yHeight, 0);
+        wallTop.transform.position = new Vector3(0, yHeight, actualSize/2 + halfWallWidth);
+        wallBottom.transform.position = new Vector3(0, yHeight, -actualSize / 2 - halfWallWidth);
+        wallLeft.transform.position = new Vector3(-actualSize/2 - halfWallWidth, yHeight,0);
+        wallRight.transform.position = new Vector3(actualSize / 2 + halfWallWidth, yHeight, 0);
  
         this.currentLoaded = actualSize;
     }

@@ -29,11 +29,11 @@ public class SpikeBombController : MonoBehaviour
             currentTime = spawnTime;
             if (enabled)
             {
-                float worldSize1 = worldSize/2;
+                float halfWorldSize = worldSize/2;
 
                 GameObject newSpikeBomb = Object.Instantiate(spikeBomb) as GameObject;
-                float randX = Random.Range(worldSize1 * -0.8f, worldSize1 * 0.8f);
-                float randY = Random.Range(worldSize1 * -0.8f, worldSize1 * 0.8f);
+                float randX = Random.Range(halfWorldSize * -0.8f, halfWorldSize * 0.8f);
+                float randY = Random.Range(halfWorldSize * -0.8f, halfWorldSize * 0.8f);
                 newSpikeBomb.transform.position = new Vector3(randX, 0, randY);
 
                 if (orbPickup)
