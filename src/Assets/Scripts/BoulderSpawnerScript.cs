@@ -16,7 +16,7 @@ public class BoulderSpawnerScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        worldSize = (float) SettingsScript.Instance.GetCalculation("worldSize");
+        worldSize = SettingsScript.Instance.GetCalculation("worldSize");
         spawnTimer = (float) SettingsScript.Instance.Vars["growBombTimer"];
         numPerCluster = (int) (float) SettingsScript.Instance.Vars["growBombNumPerCluster"];
         offset = (float) SettingsScript.Instance.Vars["growBombOffset"];
@@ -38,8 +38,8 @@ public class BoulderSpawnerScript : MonoBehaviour
 
                 float dist = 0.8f;
 
-                float max = (float) worldSize/2 * dist;
-                float min = (float) -1 * worldSize/2 * dist; // square so can be same val
+                float max = worldSize/2 * dist;
+                float min = -1 * worldSize/2 * dist; // square so can be same val
 
                 //random intial point
                 xval = UnityEngine.Random.Range(min, max);

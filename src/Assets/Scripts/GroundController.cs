@@ -46,7 +46,7 @@ public class GroundController : MonoBehaviour
                     for (int z=0; z < numTiles; z++) {
                         GameObject clone;
 
-                        clone = Instantiate(tileGround) as GameObject;
+                        clone = Instantiate(tileGround);
                         clone.transform.parent = this.transform;
                         clone.transform.localScale = new Vector3(tileSize, 1, tileSize);
 

@@ -30,7 +30,7 @@ public class JumpProgressScript : MonoBehaviour
     void Start()
     {
         maxNumJumps = (int) (float) SettingsScript.Instance.Vars["playerMaxNumJumps"];
-        worldSize = (float) SettingsScript.Instance.GetCalculation("worldSize");
+        worldSize = SettingsScript.Instance.GetCalculation("worldSize");
 
         progressBars = new GameObject[maxNumJumps*4];
         for(int i = 0; i < maxNumJumps; i++) {
@@ -88,7 +88,7 @@ public class JumpProgressScript : MonoBehaviour
         //turn off progress bars
         for(int j = 0; j < maxNumJumps*4; j++) { progressBars[j].transform.localScale = new Vector3(0,0,0);}
 
-        float ratio = ((float) player.GetComponent<PlayerController>().jumpDelay - player.GetComponent<PlayerController>().currJumpDelay) / (float) player.GetComponent<PlayerController>().jumpDelay;
+        float ratio = (player.GetComponent<PlayerController>().jumpDelay - player.GetComponent<PlayerController>().currJumpDelay) / player.GetComponent<PlayerController>().jumpDelay;
 
         int i=0;
         

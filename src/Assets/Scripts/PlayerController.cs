@@ -130,7 +130,7 @@ public class PlayerController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.E))
         {
-            GameObject newProj = Object.Instantiate(projectile) as GameObject;
+            GameObject newProj = Object.Instantiate(projectile);
             newProj.transform.parent = projectileContainer.transform;
             newProj.transform.position = transform.position + new Vector3(0,1,0);
         }
@@ -187,7 +187,7 @@ public class PlayerController : MonoBehaviour
 
     public void playerLost()
     {
-        SettingsScript.Instance.Vars["finalScore"] = (float)scoreController.GetComponent<ScoreController>().rawScore;
+        SettingsScript.Instance.Vars["finalScore"] = scoreController.GetComponent<ScoreController>().rawScore;
         Time.timeScale = 0;
         StartCoroutine(camera.GetComponent<CameraController>().PauseCamera());
     }

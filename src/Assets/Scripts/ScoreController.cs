@@ -52,7 +52,7 @@ public class ScoreController : MonoBehaviour
         else if(scoreMode == 1) //orb score
         {
             while(orbHolder.transform.childCount < numOrbs ){
-                GameObject newOrb = Object.Instantiate(scoreOrb) as GameObject;
+                GameObject newOrb = Object.Instantiate(scoreOrb);
                 float scoreSize = worldSize * 0.8f;
                 newOrb.transform.position = new Vector3(Random.Range(-scoreSize/2,scoreSize/2), 0.5f, Random.Range(-scoreSize/2,scoreSize/2));
                 newOrb.transform.parent = orbHolder.transform;

@@ -128,12 +128,12 @@ public class SettingsScript : MonoBehaviour
         {
             if (Instance.Vars.ContainsKey(entry.label))
             {
-                Instance.Vars[entry.label] = (float)entry.value;
+                Instance.Vars[entry.label] = entry.value;
                 updateVariables++;
             }
             else
             {
-                Instance.Vars.Add(entry.label, (float)entry.value);
+                Instance.Vars.Add(entry.label, entry.value);
                 newVariables++;
             }
         }
@@ -142,12 +142,12 @@ public class SettingsScript : MonoBehaviour
         {
             if (Instance.Vars.ContainsKey(entry.label))
             {
-                Instance.Vars[entry.label] = (bool)entry.value;
+                Instance.Vars[entry.label] = entry.value;
                 updateVariables++;
             }
             else
             {
-                Instance.Vars.Add(entry.label, (bool)entry.value);
+                Instance.Vars.Add(entry.label, entry.value);
                 newVariables++;
             }
         }

@@ -28,7 +28,7 @@ public class SpawnerScript : MonoBehaviour
         if(timeRem < 0 && initialWait < 0)
         {
             timeRem = spawnDelay;
-            Debug.LogFormat("{0} {1}",spawnDelay, (float)SettingsScript.Instance.Vars["basicWallsTimer"]);
+            Debug.LogFormat("{0} {1}",spawnDelay, SettingsScript.Instance.Vars["basicWallsTimer"]);
             if (enabled)
             {
                 spawnObstacle();
@@ -40,7 +40,7 @@ public class SpawnerScript : MonoBehaviour
 
     void spawnObstacle()
     {
-        GameObject newObstacle = Object.Instantiate(obstacle) as GameObject;
+        GameObject newObstacle = Object.Instantiate(obstacle);
         newObstacle.tag = "Crushable";
         newObstacle.transform.parent = obstacleContainer.transform;
         foreach (Transform child in newObstacle.transform)

@@ -30,7 +30,7 @@ public class crusherSpawnerController : MonoBehaviour
                 float minPos = worldSize / 2 * -0.8f;
                 Random.Range(minPos, maxPos);
                 Random.Range(minPos, maxPos);
-                GameObject crushObj = Instantiate<GameObject>(crusher);
+                Instantiate(crusher);
             }
         }
     }

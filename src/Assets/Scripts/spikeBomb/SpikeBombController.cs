@@ -31,14 +31,14 @@ public class SpikeBombController : MonoBehaviour
             {
                 float halfWorldSize = worldSize/2;
 
-                GameObject newSpikeBomb = Object.Instantiate(spikeBomb) as GameObject;
+                GameObject newSpikeBomb = Object.Instantiate(spikeBomb);
                 float randX = Random.Range(halfWorldSize * -0.8f, halfWorldSize * 0.8f);
                 float randY = Random.Range(halfWorldSize * -0.8f, halfWorldSize * 0.8f);
                 newSpikeBomb.transform.position = new Vector3(randX, 0, randY);
 
                 if (orbPickup)
                 {
-                    GameObject newOrb = Object.Instantiate(scoreOrb) as GameObject;
+                    GameObject newOrb = Object.Instantiate(scoreOrb);
                     newOrb.transform.position = new Vector3(randX + Random.Range(2f,3.5f) * (Random.value < 0.5 ? 1 : -1), 0.5f, randY + Random.Range(2f,3.5f) * (Random.value < 0.5 ? 1 : -1));;
                     newSpikeBomb.GetComponent<SpikeBombScript>().orb = newOrb;
                 }
