@@ -31,8 +31,8 @@ public class SpikeBombScript : MonoBehaviour
 
         Vector3[] posW = new[]
         {
-            new Vector3(0,20,0) + transform.position,
-            new Vector3(0,20,0) + transform.position,
+            new Vector3(0,laserHeightMax,0) + transform.position,
+            new Vector3(0,laserHeightMax,0) + transform.position,
             new Vector3(0,8,0) + transform.position
         };
         lineRed.positionCount = 3;
